@@ -4,11 +4,10 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Starts the site with `start` on a free port for all the tests.
+// The site as `start` serves it on a free port, for all the tests.
 public sealed class Site : IDisposable {
     public const string Layouts = "/_layouts/15/TalviRex/";
-    public readonly string Url;
-    public readonly string MailDir;
+    public readonly string Url, MailDir;
     readonly Process start;
 
     public Site() {
@@ -23,14 +22,12 @@ public sealed class Site : IDisposable {
         MailDir = Path.Combine(root, "out", "mail", "new");
         start = Process.Start(new ProcessStartInfo("bash", $"start {port}") { WorkingDirectory = root })!;
         using var client = new HttpClient();
-        for (int second = 0; ; second++) {
+        for (int second = 0; second < 300; second++, Thread.Sleep(1000))
             try {
                 if (client.GetAsync(Url + Layouts + "login.aspx").Result.IsSuccessStatusCode)
                     return;
-            } catch (AggregateException) when (second < 300) {
-            }
-            Thread.Sleep(1000);
-        }
+            } catch (AggregateException) { }
+        throw new TimeoutException("The site did not start.");
     }
 
     public void Dispose() => start.Kill(true);
@@ -43,16 +40,17 @@ public class SiteCollection : ICollectionFixture<Site> { }
 public class Browser(Site site) {
     readonly HttpClient client = new(new HttpClientHandler { CookieContainer = new CookieContainer() });
 
+    public static string NewUser() => "u" + Guid.NewGuid().ToString("N");
+
     public Task<HttpResponseMessage> Get(string page, string web = "") => client.GetAsync(site.Url + web + Site.Layouts + page);
 
     public async Task<string> Read(string page, string web = "") => await (await Get(page, web)).Content.ReadAsStringAsync();
 
-    // Posts the page's form: its hidden fields, its first button, and each value for the input whose name ends in $key.
+    // Posts the page's form: its hidden fields, its first button, and each value into the input whose name ends in $key.
     public async Task<string> Post(string page, params (string Key, string Value)[] values) {
-        string html = await Read(page);
         var form = new Dictionary<string, string>();
         bool button = false;
-        foreach (Match input in Regex.Matches(html, "<input [^>]*>")) {
+        foreach (Match input in Regex.Matches(await Read(page), "<input [^>]*>")) {
             string Attribute(string name) => WebUtility.HtmlDecode(Regex.Match(input.Value, $" {name}=\"([^\"]*)\"").Groups[1].Value);
             string type = Attribute("type"), name = Attribute("name");
             if (type == "hidden" || type == "submit" && !button)
@@ -66,8 +64,10 @@ public class Browser(Site site) {
         return await response.Content.ReadAsStringAsync();
     }
 
-    public Task<string> Register(string user, string password, string email) =>
-        Post("register.aspx", ("UserName", user), ("Password", password), ("ConfirmPassword", password), ("Email", email));
+    public Task<string> Register(string user, string password) =>
+        Post("register.aspx", ("UserName", user), ("Password", password), ("ConfirmPassword", password), ("Email", user + "@example.test"));
 
-    public Task<string> SignIn(string user, string password) => Post("login.aspx", ("UserName", user), ("Password", password));
+    // Whether the sign-in is accepted: it then leads to the default page, change password.
+    public async Task<bool> SignIn(string user, string password) =>
+        (await Post("login.aspx", ("UserName", user), ("Password", password))).Contains("ChangePasswordPushButton");
 }
