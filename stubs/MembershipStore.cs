@@ -39,7 +39,11 @@ namespace Stubs {
         public override string ResetPassword(string username, string answer) {
             if (!accounts.TryGetValue(username, out Account account))
                 throw new MembershipPasswordException("Unknown user.");
-            return account.Password = Membership.GeneratePassword(MinRequiredPasswordLength + 3, MinRequiredNonAlphanumericCharacters);
+            string password;
+            do // Request validation refuses a sign-in form whose password holds '<' or '&'.
+                password = Membership.GeneratePassword(MinRequiredPasswordLength + 3, MinRequiredNonAlphanumericCharacters);
+            while (password.IndexOfAny(new[] { '<', '&' }) >= 0);
+            return account.Password = password;
         }
 
         public override MembershipUser GetUser(string username, bool userIsOnline) {
