@@ -5,7 +5,7 @@
   <form runat="server">
     <h1><SharePoint:EncodedLiteral ID="TitleArea" runat="server" Text="Password Recovery" /></h1>
     <p><SharePoint:EncodedLiteral ID="ClaimsFormsPageMessage" runat="server" Text="Enter your user name to receive a new password." /></p>
-    <FBA:PasswordRecoveryWebPart ID="ChangePasswordWebPart" runat="server" />
+    <FBA:PasswordRecoveryWebPart ID="PasswordRecoveryWebPart" runat="server" />
   </form>
 </body>
 </html>

@@ -12,7 +12,7 @@ namespace TalviRex.Layouts.TalviRex {
         /// <summary>
         /// The web part carries the recovery form; the page adds no logic of its own.
         /// </summary>
-        protected PasswordRecoveryWebPart ChangePasswordWebPart;
+        protected PasswordRecoveryWebPart PasswordRecoveryWebPart;
 
         protected void Page_Load(object sender, EventArgs e) {
         }
